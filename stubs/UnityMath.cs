@@ -80,7 +80,7 @@ namespace UnityEngine
 		static float degrees(double radians)
 		{
 			float d = (float)(radians * 180 / Math.PI) % 360;
-			if (d < 0) d += 360;
+			if (d <= 0) d += 360;
 			return d >= 360 ? 0 : d;
 		}
 
