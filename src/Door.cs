@@ -30,9 +30,7 @@ public class Door : MonoBehaviour
 		// A zero target means no walk has started; the man stays put until WalkManAway sets one.
 		if (animateTo != Vector3.zero)
 		{
-			// Lerps from the fixed start by deltaTime/100 each frame; at 60 fps that is about
-			// 0.00017, so the man barely moves.
-			man.transform.position = Vector3.Lerp(startPos, animateTo, Time.deltaTime/100f);
+			man.transform.position = Vector3.Lerp(man.transform.position, animateTo, Time.deltaTime);
 		}
 	}
 
@@ -78,7 +76,7 @@ public class Door : MonoBehaviour
 
 	public void SpawnMan()
 	{
-
+		man = (GameObject) Instantiate(GetMan(), transform.position, transform.rotation);
 	}
 
 	/// <summary>

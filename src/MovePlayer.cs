@@ -7,9 +7,7 @@ public class MovePlayer : MonoBehaviour {
 	
 	void Start () {
 		headObject = GetComponentInChildren<VROne.VROneSDKHead>();
-		// rotation.y is a quaternion component, not degrees; Update overwrites it with
-		// eulerAngles.y.
-		playerAngle = headObject.transform.rotation.y;
+		playerAngle = headObject.transform.eulerAngles.y;
 	}
 	
 	void Update () {
