@@ -16,7 +16,6 @@ public class Door : MonoBehaviour
 	public Sprite answer;
 	public AudioClip answerAudio;
 
-	private Vector3 startPos;
 	private Vector3 animateTo;
 	private GameObject textRenderer;
 
@@ -97,7 +96,6 @@ public class Door : MonoBehaviour
 			Timer.Create(1.5f, delegate
 			{
 				animateTo = pos;
-				startPos = man.transform.position;
 				Timer.Create(1.5f, delegate
 				             {
 					Close();
