@@ -64,7 +64,7 @@ public class Level : MonoBehaviour
 		Room newRoom = GameObject.Find(name).GetComponent<Room>();
 		
 		// Target is 1 unit along the room's rotated z axis from its centre.
-		Vector3 pos = newRoom.transform.position + new Vector3(0, 0, 1);
+		Vector3 pos = newRoom.transform.position + Vector3.forward;
 		pos = RotatePointAroundPivot(pos, newRoom.transform.position, new Vector3(0, newRoom.transform.eulerAngles.y, 0));
 		
 		FindObjectOfType<LevelController>().moveTo(pos, iTween.EaseType.easeInOutCirc, 3);

@@ -65,7 +65,7 @@ public class LevelController : MonoBehaviour
 						inMotion = true;
 
 						// Stands the player 1 unit in front of the door along its yaw.
-						Vector3 pos = door.transform.position - new Vector3(0, 0, 1);
+						Vector3 pos = door.transform.position - Vector3.forward;
 						pos = Level.RotatePointAroundPivot(pos, door.transform.position, new Vector3(0, door.transform.eulerAngles.y, 0));
 
 						moveTo(pos, iTween.EaseType.easeInOutCirc, 3);
